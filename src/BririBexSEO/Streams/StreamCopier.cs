@@ -5,7 +5,7 @@ namespace App.Streams
 {
     internal static class StreamCopier
     {
-        public static void aaq(Stream input, Stream output)
+        public static void Copy(Stream input, Stream output)
         {
             input.CopyTo(output);
         }

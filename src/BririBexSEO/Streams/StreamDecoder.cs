@@ -29,7 +29,7 @@ namespace App.Streams
             MemoryStream decryptedStream = new MemoryStream();
             if (useCopier)
             {
-                StreamCopier.aaq(binaryReader.BaseStream, decryptedStream);
+                StreamCopier.Copy(binaryReader.BaseStream, decryptedStream);
             }
             else
             {
