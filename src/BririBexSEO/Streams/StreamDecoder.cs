@@ -16,12 +16,12 @@ namespace App.Streams
             byte[] padContent = new byte[padContentLength];
             binaryReader.Read(padContent, 0, padContentLength);
 
-            byte[] encryptedData = new byte[4];
-            binaryReader.Read(encryptedData, 0, 4);
+            byte[] key = new byte[4];
+            binaryReader.Read(key, 0, key.Length);
 
             for (int i = 0; i < padContentLength; i++)
             {
-                padContent[i] = (byte)(padContent[i] ^ encryptedData[i % 4]);
+                padContent[i] = (byte)(padContent[i] ^ key[i % key.Length]);
             }
 
             new BinaryReader(new MemoryStream(padContent, false)).ReadString();
