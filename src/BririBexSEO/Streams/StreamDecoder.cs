@@ -42,13 +42,13 @@ namespace App.Streams
 
         private static void CopyStream(Stream input, Stream output)
         {
-            byte[] array = new byte[4096];
+            byte[] buffer = new byte[4096];
             while (true)
             {
-                int num = input.Read(array, 0, array.Length);
-                if (num > 0)
+                int bytesRead = input.Read(buffer, 0, buffer.Length);
+                if (bytesRead > 0)
                 {
-                    output.Write(array, 0, num);
+                    output.Write(buffer, 0, bytesRead);
                     continue;
                 }
                 break;
