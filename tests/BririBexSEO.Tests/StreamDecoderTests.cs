@@ -18,7 +18,7 @@ namespace App.Streams
             byte[] padContent = pad.ToArray();
             for (int i = 0; i < padContent.Length; i++)
             {
-                padContent[i] ^= key[i % 4];
+                padContent[i] ^= key[i % key.Length];
             }
 
             byte[] payload = new byte[5000];
